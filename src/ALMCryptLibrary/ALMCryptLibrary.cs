@@ -5,6 +5,17 @@ namespace Siemens.Energy.Siprotec.ALMCryptLibrary
 {
     public partial class ALMCryptLibrary : IDisposable
     {
+        static unsafe ALMCryptLibrary()
+        {
+            DLL_PATH = (char*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni("alm");
+            Instance = new ALMCryptLibrary();
+        }
+
+        public unsafe ALMCryptLibrary()
+        {
+            hModule = Module1.LoadLibrary(DLL_PATH);
+        }
+
         public string ALMInitibrary(string licenseKey, out uint val)
         {
             string almInitoutput = null;
@@ -105,6 +116,30 @@ namespace Siemens.Energy.Siprotec.ALMCryptLibrary
         #endregion
 
         #region Private Methods
+        private unsafe string ALMGrantRequest(string licenseKey, uint flags, out uint errorCode)
+        {
+            const uint ANSWER_SIZE = 4096;
+            string strxml = "<?xml version=\"1.0\" encoding=\"UTF-16LE\" standalone=\"yes\"?>" +
+                            "<grant LANGUAGE_ID=\"1033\" MODUL_ID=\"" + licenseKey.Substring(4, 6) +
+                            "\" VERSION=\"" + licenseKey.Substring(10, 4) + "\" COUNT=\"1\"></grant>";
+            var almGrant = (delegate* unmanaged[Cdecl]<char*, uint, char*, uint, uint>)Module1.GetProcAddress(hModule, "AlmGrant");
+            char* answer = stackalloc char[(int)ANSWER_SIZE];
+            fixed (char* request = strxml)
+            {
+                errorCode = almGrant(request, flags, answer, ANSWER_SIZE);
+            }
+            return errorCode == ALM_SUCCESS ? new string(answer) : string.Empty;
+        }
+
+        private unsafe bool InternalFreeLicense(string strxml)
+        {
+            var almFree = (delegate* unmanaged[Cdecl]<char*, uint>)Module1.GetProcAddress(hModule, "AlmFree");
+            fixed (char* request = strxml)
+            {
+                return almFree(request) == ALM_SUCCESS;
+            }
+        }
+
         private unsafe void ReleaseLibrary()
         {
             Module1.FreeLibrary(hModule);

@@ -87,6 +87,25 @@ namespace b
         private static object @lock;
     }
 }
+internal static unsafe class Module1
+{
+    internal static HINSTANCE__* LoadLibrary(char* fileName)
+    {
+        NativeLibrary.TryLoad(new string(fileName), typeof(Module1).Assembly, null, out var handle);
+        return (HINSTANCE__*)handle;
+    }
+
+    internal static void* GetProcAddress(HINSTANCE__* module, string procName)
+    {
+        NativeLibrary.TryGetExport((IntPtr)module, procName, out var address);
+        return (void*)address;
+    }
+
+    internal static void FreeLibrary(HINSTANCE__* module)
+    {
+        NativeLibrary.Free((IntPtr)module);
+    }
+}
 [StructLayout(LayoutKind.Sequential, Size = 33), NativeCppClass, UnsafeValueType]
 internal struct OpaqueBlock33
 {
